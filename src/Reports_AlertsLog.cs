@@ -560,7 +560,7 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
                 // the HTML entity.
                 strExpDate = e.Row.Cells[iExpDate].Text.Trim().ToUpper().Replace(" ", "");
 
-                if (strExpDate == "&nbsp;" || strExpDate == "")
+                if (strExpDate == "&NBSP;" || strExpDate == "")
                 {
                     strExpDate = "0";
                 }
@@ -869,7 +869,7 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
         }
         catch (Exception ex)
         {
-            ErrorLog.WriteLog("AlertsLog.aspx", "FTReportGridUC1_gvPageEvent", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+            ErrorLog.WriteLog("AlertsLog.aspx", "FTReportGridUC1_gvExportEvent", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
         }
     }
     #endregion
@@ -1013,9 +1013,7 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
         }
         catch (Exception ex)
         {
-            // The log source is given as "SetAlertsUC", not this page, so search the error log
-            // under that name.
-            ErrorLog.WriteLog("SetAlertsUC", "FormAlertCondition", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+            ErrorLog.WriteLog("AlertsLog.aspx", "FormAlertCondition", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
             return "";
         }
         return strReturn;

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="UserControls_PopupHeader" %>
+<div class="PopupHeader"><%: Title %></div>

@@ -1,0 +1,11 @@
+using System.Web.UI.WebControls;
+
+namespace FTWebControl
+{
+    /// <summary>
+    /// The site's button.
+    /// </summary>
+    public class FTWebButton : Button
+    {
+    }
+}
