@@ -11,21 +11,19 @@ mkdir -p "$RUN"
 dotnet build "$ROOT/AlertsLog.csproj" -nologo -v q
 
 read -r PG_VERSION PG_CLUSTER _ < <(pg_lsclusters -h | head -1)
-pg_ctlcluster "$PG_VERSION" "$PG_CLUSTER" start 2>/dev/null || true
+pg_ctlcluster "$PG_VERSION" "$PG_CLUSTER" start >/dev/null 2>&1 || true
 until su postgres -c "pg_isready -q -h 127.0.0.1"; do sleep 1; done
 su postgres -c "psql -qtAc \"SELECT 1 FROM pg_roles WHERE rolname = 'alerts'\"" | grep -q 1 \
   || su postgres -c "psql -qc \"CREATE ROLE alerts LOGIN PASSWORD 'alerts'\""
 su postgres -c "psql -qtAc \"SELECT 1 FROM pg_database WHERE datname = 'om'\"" | grep -q 1 \
   || su postgres -c "createdb -O alerts om"
-PGPASSWORD=alerts psql -q -h 127.0.0.1 -U alerts -d om -v ON_ERROR_STOP=1 -f "$ROOT/db/schema.sql" -f "$ROOT/stubs/alerts.sql"
+PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=alerts psql -q -h 127.0.0.1 -U alerts -d om -v ON_ERROR_STOP=1 -f "$ROOT/db/schema.sql" -f "$ROOT/stubs/alerts.sql"
 
-for pidfile in "$RUN/fastcgi.pid" "$RUN/nginx.pid"; do
-  if [ -f "$pidfile" ]; then kill "$(cat "$pidfile")" 2>/dev/null || true; rm -f "$pidfile"; fi
-done
+pkill -f "/applications=/:$ROOT " || true
+pkill -f "nginx -c $RUN/nginx.conf" || true
 sleep 1
 setsid nohup fastcgi-mono-server4 /applications=/:"$ROOT" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" \
   > "$RUN/fastcgi.log" 2>&1 < /dev/null &
-echo $! > "$RUN/fastcgi.pid"
 cat > "$RUN/nginx.conf" <<CONF
 pid $RUN/nginx.pid;
 error_log $RUN/nginx-error.log;
