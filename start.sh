@@ -19,7 +19,7 @@ su postgres -c "psql -qtAc \"SELECT 1 FROM pg_database WHERE datname = 'om'\"" |
   || su postgres -c "createdb -O alerts om"
 PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=alerts psql -q -h 127.0.0.1 -U alerts -d om -v ON_ERROR_STOP=1 -f "$ROOT/db/schema.sql" -f "$ROOT/stubs/alerts.sql"
 
-pkill -f "/applications=/:$ROOT " || true
+pkill -f "socket=tcp:127.0.0.1:$FASTCGI_PORT" || true
 pkill -f "nginx -c $RUN/nginx.conf" || true
 sleep 1
 setsid nohup fastcgi-mono-server4 /applications=/:"$ROOT" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" \
