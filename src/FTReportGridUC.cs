@@ -33,25 +33,21 @@ public class FTReportGridUC : UserControl
 
     public bool EmailReport
     {
-        get { return btnEmail.Visible; }
         set { btnEmail.Visible = value; }
     }
 
     public bool PrintReport
     {
-        get { return phPrint.Visible; }
         set { phPrint.Visible = value; }
     }
 
     public bool GridPaging
     {
-        get { return gvReport.AllowPaging; }
         set { gvReport.AllowPaging = value; }
     }
 
     public int BorderWidth
     {
-        get { return (int)gvReport.BorderWidth.Value; }
         set { gvReport.BorderWidth = value; }
     }
 
