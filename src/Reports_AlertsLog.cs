@@ -100,8 +100,8 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Any failure in setup or the first bind is swallowed here. The page then renders with an
-        // empty grid and nothing is logged.
+        // Any failure in setup or the first bind is logged here. The page then renders with an
+        // empty grid.
         try
         {
             FTReportGridUC1.gvPageEvent += new EventHandler<GridViewPageEventArgs>(FTReportGridUC1_gvPageEvent);
@@ -126,8 +126,9 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
                 FTReportGridUC1.BindReportGrid(BindAlertsLog());
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            ErrorLog.WriteLog("AlertsLog.aspx", "Page_Load", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
         }
     } 
     #endregion
@@ -186,7 +187,7 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
             if (e.Row.RowType == DataControlRowType.Header)
             {
                 // If a column name is missing from the table, its position stays -1. The hide code
-                // below then throws on Cells[-1], and the empty catch silently stops the remaining
+                // below then throws on Cells[-1], and the catch logs it and stops the remaining
                 // work for that row.
                 for (int item = 0; item < e.Row.Cells.Count; item++)
                 {
@@ -550,8 +551,8 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 // The segment id, decimals and token must parse as integers. A blank or
-                // non-numeric cell throws here, and the catch leaves that row's description and
-                // condition cells unfilled.
+                // non-numeric cell throws here, and the catch logs it and leaves that row's
+                // description and condition cells unfilled.
                 iMktSegmentId = Convert.ToInt32(e.Row.Cells[iMktSegID].Text.Trim());
                 strSymbol = e.Row.Cells[iSymbol].Text.Trim();
                 strSeries = e.Row.Cells[iSeries].Text.Trim();
@@ -832,8 +833,9 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
                 }
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            ErrorLog.WriteLog("AlertsLog.aspx", "FTReportGridUC1_gvRowEvent", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
         }
     }
     #endregion
