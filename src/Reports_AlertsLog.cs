@@ -426,8 +426,7 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
 
                     // Renaming happens after the position is stored. It applies to every header
                     // cell, whether or not its name was matched above.
-                    string strOther = ResourceManager.GetCultureSpecificNames(e.Row.Cells[item].Text);
-                    e.Row.Cells[item].Text = strOther;
+                    e.Row.Cells[item].Text = ResourceManager.GetCultureSpecificNames(e.Row.Cells[item].Text);
                 }
                 // For on-screen output, technical cells are hidden with CSS display:none, so they
                 // are still emitted. Every row keeps the same number of td elements, and the
@@ -964,7 +963,6 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
 
         try
         {
-            strVal1 = string.Empty;
             // All three codes must be integer strings. "&nbsp;" or blank throws before any text is
             // built.
             iParam1 = Convert.ToInt32(strParam1);
