@@ -970,7 +970,7 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
             iParam2 = Convert.ToInt32(strParam2);
             // The test is a string comparison, so "024" or " 24" takes the named-parameter branch,
             // even though Convert.ToInt32 above accepted them.
-            if (strParam2 == 24.ToString())
+            if (strParam2 == "24")
             {
                 // Param1 codes 3, 4, 5 and 6 show the value with default double formatting. For
                 // example, "1500.0" shows as "1500".
@@ -1002,7 +1002,7 @@ public class Reports_AlertsLog : FT.BasePage, System.Web.SessionState.IRequiresS
             strReturn = CommonMethods.GetAlertParamString(iParam1) + " " +
                 CommonMethods.GetOperatorString(iOperator) + " ";
 
-            if (strParam2 == 24.ToString())
+            if (strParam2 == "24")
             {
                 strReturn += strVal1;
             }
